@@ -1,0 +1,78 @@
+[assembly: WebActivatorEx.PreApplicationStartMethod(typeof(LorriRix.App_Start.NinjectWebCommon), "Start")]
+[assembly: WebActivatorEx.ApplicationShutdownMethodAttribute(typeof(LorriRix.App_Start.NinjectWebCommon), "Stop")]
+
+namespace LorriRix.App_Start
+{
+    using System;
+    using System.Web;
+
+    using Microsoft.Web.Infrastructure.DynamicModuleHelper;
+
+    using Ninject;
+    using Ninject.Web.Common;
+    using LorriRix.Models;
+    using LorriRix.Models.AdminModels;
+    using LorriRix.Models.ClientModels;
+    using LorriRix.Models.HomeModels;
+    using LorriRix.Models.PlaceModels;
+    using LorriRix.Models.TourModels;
+
+    public static class NinjectWebCommon 
+    {
+        private static readonly Bootstrapper bootstrapper = new Bootstrapper();
+
+        /// <summary>
+        /// Starts the application
+        /// </summary>
+        public static void Start() 
+        {
+            DynamicModuleUtility.RegisterModule(typeof(OnePerRequestHttpModule));
+            DynamicModuleUtility.RegisterModule(typeof(NinjectHttpModule));
+            bootstrapper.Initialize(CreateKernel);
+        }
+        
+        /// <summary>
+        /// Stops the application.
+        /// </summary>
+        public static void Stop()
+        {
+            bootstrapper.ShutDown();
+        }
+        
+        /// <summary>
+        /// Creates the kernel that will manage your application.
+        /// </summary>
+        /// <returns>The created kernel.</returns>
+        private static IKernel CreateKernel()
+        {
+            var kernel = new StandardKernel();
+            try
+            {
+                kernel.Bind<Func<IKernel>>().ToMethod(ctx => () => new Bootstrapper().Kernel);
+                kernel.Bind<IHttpModule>().To<HttpApplicationInitializationHttpModule>();
+
+                RegisterServices(kernel);
+                return kernel;
+            }
+            catch
+            {
+                kernel.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Load your modules or register your services here!
+        /// </summary>
+        /// <param name="kernel">The kernel.</param>
+        private static void RegisterServices(IKernel kernel)
+        {
+            kernel.Bind<ilogin>().To<loginRepository>();
+            kernel.Bind<iAdmin>().To<adminRepository>();
+            kernel.Bind<iClient>().To<clientRepository>();
+            kernel.Bind<iPlace>().To<placeRepository>();
+            kernel.Bind<iTour>().To<tourRepository>();
+            kernel.Bind<iHome>().To<homeRepository>();
+        }        
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LorriRix.Models.PlaceModels
+{
+    public interface iPlace
+    {
+        List<place> getPlaces();
+    }
+}

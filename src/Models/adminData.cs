@@ -1,0 +1,8 @@
+namespace LorriRix.Models
+{
+    public class adminData
+    {
+        public admin a { get; set; }
+        public admin_user u { get; set; }
+    }
+}
