@@ -1,0 +1,6 @@
+namespace LorriRix.Models.HomeModels
+{
+    public interface iHome
+    {
+    }
+}
