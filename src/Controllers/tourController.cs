@@ -35,7 +35,7 @@ namespace LorriRix.Controllers
                 return View(l);
             }
         }
-        public ActionResult addTourToClient()
+        public ActionResult addTourToClient(int id)
         {
             string login = (string)this.Session["login"];
             if (login != "Client")
@@ -46,6 +46,7 @@ namespace LorriRix.Controllers
             client info_part = this.obj.getClient(c.info_id.Value);
             if (info_part.tour_id == null)
             {
+                this.Session["tour_id"] = id;
                 string a = this.Session["tour_id"].ToString();
                 info_part.tour_id = int.Parse(a);
                 this.obj.modify(info_part);
