@@ -80,6 +80,7 @@ CONF
 
 install
 trap stop EXIT
+trap "exit 130" INT TERM
 case "${1:-start}" in
   start)
     dotnet build src/LorriRix.csproj
@@ -94,7 +95,7 @@ case "${1:-start}" in
     database fresh
     site
     status=0
-    LORRIRIX_URL="http://localhost:$PORT/" mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
+    LORRIRIX_URL="http://localhost:$PORT/" mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
       tests/bin/LorriRix.Tests.dll -noshadow | tee "$RUN/test.log" || status=$?
     sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$RUN/test.log" |
       { read total errors failed skipped && echo "$((total - failed - skipped)) passed, $failed failed, $skipped skipped"; } || true

@@ -1,0 +1,25 @@
+using Xunit;
+
+namespace LorriRix.Tests
+{
+    public class SiteTests
+    {
+        [Fact]
+        public void PublicPagesAnswerWithTheirContent()
+        {
+            var guest = new Browser();
+            Assert.Contains("/login/LoginClient", guest.Get(""));
+            string[] pages = { "Home/index", "LorriRix tours", "Home/About", "About", "Home/Contact", "Contact",
+                "Home/Destinations", "Destinations", "Home/Tours", "Tours", "Home/Register", "Register",
+                "Home/clientSearch", "Client search", "Home/AdminHome", "Admin home", "admin/Index", "Admin" };
+            for (int i = 0; i < pages.Length; i += 2)
+                Assert.Contains("<h1>" + pages[i + 1] + "</h1>", guest.Get(pages[i]));
+        }
+
+        [Fact]
+        public void GuestAskingForAnAdminPageIsSentHome()
+        {
+            Assert.Equal("/Home/index", new Browser().Redirect("admin/addPlace"));
+        }
+    }
+}
