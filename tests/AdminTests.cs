@@ -92,13 +92,5 @@ namespace LorriRix.Tests
             Assert.Equal("/admin/ManageTours", admin.Redirect("admin/removeTour/" + id));
             Assert.DoesNotContain(name, admin.Get("admin/ManageTours"));
         }
-
-        [Fact]
-        public void ClientAskingForAnAdminPageIsSentHome()
-        {
-            var client = new Browser();
-            client.Client();
-            Assert.Equal("/Home/index", client.Redirect("admin/ManageClients"));
-        }
     }
 }

@@ -17,9 +17,12 @@ namespace LorriRix.Tests
         }
 
         [Fact]
-        public void GuestAskingForAnAdminPageIsSentHome()
+        public void GuestOrClientAskingForAnAdminPageIsSentHome()
         {
             Assert.Equal("/Home/index", new Browser().Redirect("admin/addPlace"));
+            var client = new Browser();
+            client.Client();
+            Assert.Equal("/Home/index", client.Redirect("admin/ManageClients"));
         }
     }
 }

@@ -15,11 +15,9 @@ namespace Ninject
     public class BindingSyntax<T>
     {
         private Dictionary<Type, Func<IKernel, object>> bindings;
-        private IKernel kernel;
 
-        public BindingSyntax(IKernel kernel, Dictionary<Type, Func<IKernel, object>> bindings)
+        public BindingSyntax(Dictionary<Type, Func<IKernel, object>> bindings)
         {
-            this.kernel = kernel;
             this.bindings = bindings;
         }
 
@@ -40,7 +38,7 @@ namespace Ninject
 
         public BindingSyntax<T> Bind<T>()
         {
-            return new BindingSyntax<T>(this, this.bindings);
+            return new BindingSyntax<T>(this.bindings);
         }
 
         // The bound or constructed instance; null when the type can't be built.
