@@ -9,10 +9,10 @@ using System.Web.Compilation;
 
 namespace WebActivatorEx
 {
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public class PreApplicationStartMethodAttribute : Attribute
+    // A static method of a type, named by an assembly attribute.
+    public abstract class MethodAttribute : Attribute
     {
-        public PreApplicationStartMethodAttribute(Type type, string methodName)
+        protected MethodAttribute(Type type, string methodName)
         {
             this.Type = type;
             this.MethodName = methodName;
@@ -27,7 +27,14 @@ namespace WebActivatorEx
         }
     }
 
-    public class ApplicationShutdownMethodAttribute : PreApplicationStartMethodAttribute
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class PreApplicationStartMethodAttribute : MethodAttribute
+    {
+        public PreApplicationStartMethodAttribute(Type type, string methodName) : base(type, methodName) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class ApplicationShutdownMethodAttribute : MethodAttribute
     {
         public ApplicationShutdownMethodAttribute(Type type, string methodName) : base(type, methodName) { }
     }
@@ -43,9 +50,8 @@ namespace WebActivatorEx
         private static void RunAll(Type attributeType)
         {
             foreach (Assembly assembly in BuildManager.GetReferencedAssemblies())
-                foreach (PreApplicationStartMethodAttribute attribute in assembly.GetCustomAttributes(attributeType, false))
-                    if (attribute.GetType() == attributeType)
-                        attribute.Invoke();
+                foreach (MethodAttribute attribute in assembly.GetCustomAttributes(attributeType, false))
+                    attribute.Invoke();
         }
     }
 }
