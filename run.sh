@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # LorriRix: ./run.sh start  -> builds and serves the site at http://localhost:$PORT until Ctrl-C
 #           ./run.sh test   -> the same on a fresh database, runs the tests, stops, exits non-zero on failure
-set -eu
+set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
 PORT=${PORT:-8080}            # the site, through nginx

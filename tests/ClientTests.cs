@@ -52,6 +52,10 @@ namespace LorriRix.Tests
             var page = client.Get("client/SettingsClient");
             Assert.Contains("value=\"Street 1\"", page);
             var id = Browser.Id(page, "<form", "client/modifyClient");
+            var other = new Browser();
+            other.Client();
+            Assert.Equal("/Home/index", other.Post("client/modifyClient/" + id, "name", "x", "pwd", "x"));
+            Assert.Contains("value=\"Street 1\"", client.Get("client/SettingsClient"));
             Assert.Equal("/Home/index", client.Post("client/modifyClient/" + id, "name", username, "address", "New Street",
                 "email", "n@example.org", "phno", "5", "pwd", "pw2"));
             var again = new Browser();

@@ -17,9 +17,16 @@ namespace LorriRix.Tests
         }
 
         [Fact]
-        public void GuestOrClientAskingForAnAdminPageIsSentHome()
+        public void GuestOrClientAskingForAnAdminPageOrActionIsSentHome()
         {
-            Assert.Equal("/Home/index", new Browser().Redirect("admin/addPlace"));
+            var guest = new Browser();
+            Assert.Equal("/Home/index", guest.Redirect("admin/addPlace"));
+            string[] gets = { "SettingsAdmin", "removePlace/1", "doWork/1", "removeTour/1" };
+            foreach (var action in gets)
+                Assert.Equal("/Home/index", guest.Redirect("admin/" + action));
+            string[] posts = { "editAdmin", "modifyPlace/1", "enterPlace", "modifyClient/1", "insertTour", "changeTour/1" };
+            foreach (var action in posts)
+                Assert.Equal("/Home/index", guest.Post("admin/" + action, "name", "x", "pwd", "x"));
             var client = new Browser();
             client.Client();
             Assert.Equal("/Home/index", client.Redirect("admin/ManageClients"));

@@ -18,6 +18,9 @@ namespace LorriRix.Controllers
         }
         public ActionResult SettingsAdmin()
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
 
             adminData ac = new adminData();
             ac.a = this.obj.getAdmin();
@@ -27,6 +30,9 @@ namespace LorriRix.Controllers
 
         public ActionResult editAdmin(adminData ad)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             obj.modifyAdmin(ad);
             return RedirectToAction("../Home/AdminHome");
         }
@@ -46,6 +52,9 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult  modifyPlace(int id)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             place p = new place();
             p.Id = id;
             p.name = Request["name"];
@@ -54,6 +63,9 @@ namespace LorriRix.Controllers
         }
         public ActionResult removePlace(int id)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             this.obj.removePlace(id);
             return RedirectToAction("ManagePlaces");
            
@@ -93,6 +105,9 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult enterPlace(place p)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             this.obj.addPlace(p);
             return RedirectToAction("ManagePlaces");
         }
@@ -136,6 +151,9 @@ namespace LorriRix.Controllers
   
         public ActionResult doWork(int id)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             client_user cu = this.obj.getClient_User(id);
             int InfoId = cu.info_id.Value;
             client c = this.obj.getClient(InfoId);
@@ -159,6 +177,9 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult modifyClient(int id)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             dataClass d = new dataClass();
             d.c = new client();
             d.u = new client_user();
@@ -180,6 +201,9 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult insertTour()
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             tour t = new tour();
             t.name = Request["name"];
             t.price = float.Parse(Request["price"]);
@@ -212,6 +236,9 @@ namespace LorriRix.Controllers
         }
         public ActionResult removeTour(int id)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             List<tour_places> tp = this.obj.getTourPlaces();
             for(int i = 0; i < tp.Count;i++)
             {
@@ -250,6 +277,9 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult changeTour(int id)
         {
+            string login = (string)this.Session["login"];
+            if (chek != login)
+                return RedirectToAction("../Home/index");
             tour t = new tour();
             t.Id = id;
             t.name = Request["name"];

@@ -15,6 +15,8 @@ namespace LorriRix.Controllers
         }
         public ActionResult SettingsClient()
         {
+            if (this.Session["client_id"] == null)
+                return RedirectToAction("../Home/index");
             client_user c = this.obj.getUserClient((int)Session["client_id"]);
             client c1 = this.obj.getClient(c.info_id.Value);
             dataClass dc = new dataClass();
@@ -25,6 +27,8 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult modifyClient(int id)
         {
+            if (!id.Equals(this.Session["client_id"]))
+                return RedirectToAction("../Home/index");
             dataClass d = new dataClass();
             d.c = new client();
             d.u = new client_user();
