@@ -64,8 +64,7 @@ namespace LorriRix.Controllers
         
             public ActionResult LoginCheck(client_user u)
             {
-            bool local = o.isValid(u);
-            if (local)
+            if (o.isValid(u))
             {
               client_user cu=  this.o.getClientUser(u);
                 this.Session["login"]="Client";
@@ -73,7 +72,7 @@ namespace LorriRix.Controllers
                 client c = this.o.getClient(cu.info_id.Value);
                 if (c.tour_id != null)
                 {
-                    this.Session["tour_id"] = c.tour_id + "";
+                    this.Session["tour_id"] = c.tour_id;
                     tour t = this.o.getTour(c.tour_id.Value);
                     this.Session["tour_name"] = t.name;
                 }
@@ -88,9 +87,7 @@ namespace LorriRix.Controllers
         [HttpPost]
         public ActionResult LoginCheckAdmin(admin_user u)
         {
-            bool value = o.isValid(u);
-
-            if (value)
+            if (o.isValid(u))
             {
                 this.Session["login"] = "Admin";
                 this.Session["admin_id"] = u.Id;

@@ -47,8 +47,7 @@ namespace LorriRix.Controllers
             if (info_part.tour_id == null)
             {
                 this.Session["tour_id"] = id;
-                string a = this.Session["tour_id"].ToString();
-                info_part.tour_id = int.Parse(a);
+                info_part.tour_id = id;
                 this.obj.modify(info_part);
             }
             return RedirectToAction("Tours");
