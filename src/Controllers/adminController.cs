@@ -207,18 +207,13 @@ namespace LorriRix.Controllers
             tour t = new tour();
             t.name = Request["name"];
             t.price = float.Parse(Request["price"]);
-            string st_p = Request["st_date"];
-            string end_p = Request["end_date"];
-            DateTime temp1  = DateTime.Parse(st_p);
-            DateTime temp2 = DateTime.Parse(end_p);
+            t.st_date = DateTime.Parse(Request["st_date"]);
+            t.end_date = DateTime.Parse(Request["end_date"]);
             List<place> pl = this.obj.getPlaces();
-            t.st_date = temp1;
-            t.end_date = temp2;
             List<tour_places> tp = new List<tour_places>();
             for (int i = 0; i < pl.Count; i++)
             {
-                string local = pl[i].Id.ToString();
-                if (Request[local]!=null)
+                if (Request[pl[i].Id.ToString()] != null)
                 {
                     tour_places temp = new tour_places();
                     temp.place_id = pl[i].Id;
@@ -284,18 +279,13 @@ namespace LorriRix.Controllers
             t.Id = id;
             t.name = Request["name"];
             t.price = float.Parse(Request["price"]);
-            string st_p = Request["st_date"];
-            string end_p = Request["end_date"];
-            DateTime temp1 = DateTime.Parse(st_p);
-            DateTime temp2 = DateTime.Parse(end_p);
-            t.st_date = temp1;
-            t.end_date = temp2;
+            t.st_date = DateTime.Parse(Request["st_date"]);
+            t.end_date = DateTime.Parse(Request["end_date"]);
             List<place> pl = this.obj.getPlaces();
             List<tour_places> tp = new List<tour_places>();
             for (int i = 0; i < pl.Count; i++)
             {
-                string local = pl[i].Id.ToString();
-                if (Request[local] != null)
+                if (Request[pl[i].Id.ToString()] != null)
                 {
                     tour_places temp = new tour_places();
                     temp.place_id = pl[i].Id;
