@@ -24,17 +24,17 @@ namespace LorriRix.Models
         public bool isValid(client_user u)
         {
             bool valid = false;
-            bool tofalse = false;
+            bool found = false;
             using (var db = new DBEntities3())
             {
                 string username = u.username;
 				string pwd = u.pwd;
 				var list = db.client_user.ToList();
-                for (int i = 0; i < list.Count && !tofalse; i++)
+                for (int i = 0; i < list.Count && !found; i++)
                 {
                     if (list[i].username == username)
                     {
-                        tofalse = true;
+                        found = true;
                         if (list[i].pwd == pwd)
                         {
                             valid = true;
