@@ -46,7 +46,6 @@ namespace LorriRix.Controllers
             client info_part = this.obj.getClient(c.info_id.Value);
             if (info_part.tour_id == null)
             {
-                this.Session["tour_id"] = id;
                 info_part.tour_id = id;
                 this.obj.modify(info_part);
             }
